@@ -97,8 +97,9 @@ namespace UnityEngine
         internal object Call(string methodName) => Method(methodName)?.Invoke(this, null);
         bool Found(string methodName)
         {
-            if (Method(methodName) == null) Debug.Log("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
-            return Method(methodName) != null;
+            bool found = Method(methodName) != null;
+            if (!found) Debug.Log("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
+            return found;
         }
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
