@@ -84,8 +84,7 @@ public class EnemyControler : MonoBehaviour {
 		MyAnimator.SetInteger(AnimString,AnimCount);
 	}
 	public int Get_EnemyAnim (){
-		int tempCount = MyAnimator.GetInteger (AnimString);
-		return tempCount;
+		return MyAnimator.GetInteger (AnimString);
 	}
 	public void EnemyMove (){
 		// TempPCount is one ahead of the point it targets. With 3 points it goes 1, 2, 3 and then
