@@ -117,7 +117,7 @@ public class MyAdsManager : MonoBehaviour {
 	public void UnlockAll_Upgrades()
 	{
         // Writes twelve '1' characters under the unlocked guns key.
-        PlayerPrefs.SetString(MyGamePrefs.UnlockedGuns, "111111111111"); ;
+        PlayerPrefs.SetString(MyGamePrefs.UnlockedGuns, "111111111111");
 	}
 
 	public void UnlockAll_UpgradesnLevels()
